@@ -88,6 +88,27 @@ namespace Obsalin
             if (SdhInit) SetFilterPhoneInitial();
         }
 
+        private void FrmRealtorCaSetting_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK) return;
+            var cfg = Session.Cfg;
+            cfg.Username = Username.Text;
+            cfg.Password = Password.Text.EncryptRSA(App.PropertyCfgBase);
+            cfg.IntervalListMin = ToInt(IntervalListMin, cfg.IntervalListMin);
+            cfg.IntervalListMax = ToInt(IntervalListMax, cfg.IntervalListMax);
+            cfg.IntervalNextPageMin = ToInt(IntervalNextPageMin, cfg.IntervalNextPageMin);
+            cfg.IntervalNextPageMax = ToInt(IntervalNextPageMax, cfg.IntervalNextPageMax);
+            cfg.IntervalDetailMin = ToInt(IntervalDetailMin, cfg.IntervalDetailMin);
+            cfg.IntervalDetailMax = ToInt(IntervalDetailMax, cfg.IntervalDetailMax);
+            cfg.FilterUrls = FilterUrls.Text;
+        }
+
+        /// <summary>The field's whole number, or value when it holds none.</summary>
+        private static int ToInt(Control field, int value)
+        {
+            return int.TryParse(field.Text, out var number) ? number : value;
+        }
+
         public void SetCfg(AppSettings cfg)
         {
             Username.Text = cfg.Username;
