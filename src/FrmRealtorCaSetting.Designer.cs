@@ -55,7 +55,7 @@ namespace Obsalin
             Controls.Add(Tab1);
             Tab1.BringToFront();
             ClientSize = new Size(540, 470);
-            Load += FrmZooplaCoUkSetting_Load;
+            Load += FrmRealtorCaSetting_Load;
             FormClosed += FrmRealtorCaSetting_FormClosed;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
