@@ -309,8 +309,7 @@ namespace Obsalin
             {
                 // StringSplitOptions.None keeps empty entries, so blank lines in the setting reach
                 // the browser filter as empty strings.
-                string[] arFilterUrl = Session.Cfg.FilterUrls.Split(System.Environment.NewLine, StringSplitOptions.None);
-                Browser.InitFilterUrl(arFilterUrl, CoreWebView2WebResourceContext.All);
+                Browser.InitFilterUrl(Session.Cfg.FilterUrls.Split(Environment.NewLine, StringSplitOptions.None), CoreWebView2WebResourceContext.All);
             }
         }
 
